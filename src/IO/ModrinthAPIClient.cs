@@ -13,6 +13,8 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 	public class ModrinthAPIClient {
 
 		private readonly ModrinthClient _client;
+		// The API's address; MODRINTH_API_URL points it elsewhere, e.g. at a local stand-in.
+		private readonly string _baseUrl = Environment.GetEnvironmentVariable("MODRINTH_API_URL") ?? "https://api.modrinth.com/v2";
 		private static ModrinthAPIClient _instance = null;
 		private static readonly object _lock = new object();
 
@@ -20,7 +22,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 		/// âš ï¸ Please use the <code>GetInstance</code> method. âš ï¸
 		/// </summary>
 		public ModrinthAPIClient() {
-			var config = new ModrinthClientConfig { UserAgent = "BririnexPack" };
+			var config = new ModrinthClientConfig { UserAgent = "BririnexPack", BaseUrl = _baseUrl };
 			_client = new ModrinthClient(config);
 		}
 
@@ -62,7 +64,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 			var httpClient = new HttpClient();
 			// Bypasses the Modrinth client and reads the raw version JSON; a non-success status
 			// throws instead of returning null.
-			using var response = await httpClient.GetAsync("https://api.modrinth.com/v2/version/" + version);
+			using var response = await httpClient.GetAsync(_baseUrl + "/version/" + version);
 			response.EnsureSuccessStatusCode();
 
 			var responseStream = await response.Content.ReadAsStringAsync();

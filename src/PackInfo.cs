@@ -1,0 +1,18 @@
+namespace Solnodor.BririnexPack.ZenteRex {
+	/// <summary>
+	/// Describes the elements of a mod pack.
+	/// </summary>
+	public class PackInfo {
+		/// <summary>
+		/// One file of the pack that comes from Modrinth.
+		/// </summary>
+		public class ModrinthElement {
+			public string FileName { get; set; }
+			public string Name { get; set; }
+			public string Subfolder { get; set; }
+			public string ProjectId { get; set; }
+			public string VersionId { get; set; }
+			public string Checksum { get; set; }
+		}
+	}
+}
