@@ -1,10 +1,10 @@
 namespace Solnodor.BririnexPack.ZenteRex {
 	/// <summary>
-	/// Describes the elements of a mod pack.
+	/// What a mod pack holds.
 	/// </summary>
 	public class PackInfo {
 		/// <summary>
-		/// One file of the pack that comes from Modrinth.
+		/// A file of the pack that comes from Modrinth.
 		/// </summary>
 		public class ModrinthElement {
 			public string FileName { get; set; }

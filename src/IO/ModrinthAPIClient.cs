@@ -13,7 +13,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 	public class ModrinthAPIClient {
 
 		private readonly ModrinthClient _client;
-		// The API's address; MODRINTH_API_URL points it elsewhere, e.g. at a local stand-in.
+		// MODRINTH_API_URL points the client at another API, e.g. a local stand-in.
 		private readonly string _baseUrl = Environment.GetEnvironmentVariable("MODRINTH_API_URL") ?? "https://api.modrinth.com/v2";
 		private static ModrinthAPIClient _instance = null;
 		private static readonly object _lock = new object();

@@ -10,19 +10,15 @@ namespace Modrinth {
 		public string BaseUrl { get; set; }
 	}
 
-	public class ModrinthClient {
-		public ModrinthClient(ModrinthClientConfig config) {
-			var http = new HttpClient();
-			http.DefaultRequestHeaders.UserAgent.ParseAdd(config.UserAgent);
-			VersionFile = new VersionFileEndpoint(http, config.BaseUrl);
-		}
-
-		public VersionFileEndpoint VersionFile { get; }
+	public class ModrinthClient(ModrinthClientConfig config) {
+		public VersionFileEndpoint VersionFile { get; } = new(config);
 	}
 
-	public class VersionFileEndpoint(HttpClient http, string baseUrl) {
+	public class VersionFileEndpoint(ModrinthClientConfig config) {
+		private readonly HttpClient _http = new() { DefaultRequestHeaders = { { "User-Agent", config.UserAgent } } };
+
 		public async Task<Models.Version> GetVersionByHashAsync(string hash, HashAlgorithm algorithm) {
-			var response = await http.GetAsync($"{baseUrl}/version_file/{hash}?algorithm={algorithm.ToString().ToLowerInvariant()}");
+			var response = await _http.GetAsync($"{config.BaseUrl}/version_file/{hash}?algorithm={algorithm.ToString().ToLowerInvariant()}");
 			if (!response.IsSuccessStatusCode) throw new ModrinthApiException(response);
 			return await response.Content.ReadFromJsonAsync<Models.Version>();
 		}
@@ -30,24 +26,20 @@ namespace Modrinth {
 }
 
 namespace Modrinth.Exceptions {
-	public class ModrinthApiException(HttpResponseMessage response) : Exception($"Modrinth API answered {(int)response.StatusCode}") {
+	public class ModrinthApiException(HttpResponseMessage response) : Exception {
 		public HttpResponseMessage Response { get; } = response;
 	}
 }
 
 namespace Modrinth.Models {
-	public class Version {
-		public File[] Files { get; set; }
-	}
+	public class Version { public File[] Files { get; set; } }
 
 	public class File {
 		public string Url { get; set; }
 		public FileHashes Hashes { get; set; }
 	}
 
-	public class FileHashes {
-		public string Sha1 { get; set; }
-	}
+	public class FileHashes { public string Sha1 { get; set; } }
 }
 
 namespace Modrinth.Models.Enums {
