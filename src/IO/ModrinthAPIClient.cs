@@ -53,7 +53,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 			} 
 
 			catch (ModrinthApiException e) when (e.Response.StatusCode == HttpStatusCode.NotFound) { return null; }
-			catch (ModrinthApiException) { return null; }
+			catch (ModrinthApiException) { throw; }
 			
 		}
 
@@ -61,7 +61,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 		public async Task<PackInfo.ModrinthElement> GetElementFromVersion (string version) {
 			
 			PackInfo.ModrinthElement element = new PackInfo.ModrinthElement();
-			var httpClient = new HttpClient();
+			using var httpClient = new HttpClient();
 			// Bypasses the Modrinth client and reads the raw version JSON; a non-success status
 			// throws instead of returning null.
 			using var response = await httpClient.GetAsync(_baseUrl + "/version/" + version);
