@@ -19,7 +19,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 		private static readonly object _lock = new object();
 
 		/// <summary>
-		/// âš ï¸ Please use the <code>GetInstance</code> method. âš ï¸
+		/// ⚠️ Please use the <code>GetInstance</code> method. ⚠️
 		/// </summary>
 		public ModrinthAPIClient() {
 			var config = new ModrinthClientConfig { UserAgent = "BririnexPack", BaseUrl = _baseUrl };
