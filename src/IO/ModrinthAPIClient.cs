@@ -53,7 +53,6 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 			} 
 
 			catch (ModrinthApiException e) when (e.Response.StatusCode == HttpStatusCode.NotFound) { return null; }
-			catch (ModrinthApiException) { throw; }
 			
 		}
 
