@@ -66,8 +66,7 @@ namespace Solnodor.BririnexPack.ZenteRex.IO {
 			using var response = await httpClient.GetAsync(_baseUrl + "/version/" + version);
 			response.EnsureSuccessStatusCode();
 
-			var responseStream = await response.Content.ReadAsStringAsync();
-			JsonNode jsonNode = JsonNode.Parse(responseStream);
+			JsonNode jsonNode = JsonNode.Parse(await response.Content.ReadAsStringAsync());
 
 
 			// Only the first file of the version is used, for both its name and its checksum.
